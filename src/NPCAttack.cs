@@ -1,0 +1,12 @@
+using UnityEngine;
+
+/// <summary>
+///     Enemy attack damage, assigned by Spawner.
+/// </summary>
+public class NPCAttack : MonoBehaviour
+{
+    /// <summary>
+    ///     Damage.
+    /// </summary>
+    public float damage;
+}
