@@ -200,11 +200,10 @@ public class WeaponManager : MonoBehaviour
             return;
         }
 
-        var money = player.GetMoney();
         var gui = weaponsGui[index];
 
         // A price equal to the money is allowed and leaves zero.
-        if (gui.price > money)
+        if (gui.price > player.GetMoney())
         {
             buzzer.clip = purchaseBad;
             buzzer.Play();
@@ -221,10 +220,9 @@ public class WeaponManager : MonoBehaviour
         OnBtnSelect(index);
 
         // Update weapon store.
-        var key = "Weapon" + index;
         // Set after OnBtnSelect, whose refresh still sees the weapon as unowned, so the GUI is
         // refreshed again below.
-        PlayerPrefs.SetInt(key, 1);
+        PlayerPrefs.SetInt("Weapon" + index, 1);
 
         // Update UI Buttons
         RefreshWeaponsGui();
